@@ -35,5 +35,15 @@ namespace Infusion.Tests
 
 			Assert.Equal(new[] { "CORP", "GOV", "RET" }, lookups.Select(lookup => lookup.Code));
 		}
+
+		[Fact]
+		public void DateByMonthAscendingComparerPutsJanuaryFirstWhateverTheYear()
+		{
+			List<DateTime> dates = new List<DateTime> { new DateTime(2020, 11, 5), new DateTime(2024, 1, 20), new DateTime(2019, 7, 1), new DateTime(2023, 3, 9) };
+
+			dates.Sort(new DateByMonthAscendingComparer());
+
+			Assert.Equal(new[] { 1, 3, 7, 11 }, dates.Select(date => date.Month));
+		}
 	}
 }

@@ -57,5 +57,15 @@ namespace Infusion.Tests
 			this.safe.ReleaseLock(BankRecLock + "Matching", 301, 5);
 			Assert.True(this.safe.AcquireLock(BankRecLock + "Statement", 301, 6, false, false));
 		}
+
+		[Fact]
+		public void PlainBankRecAccountLockIsFreedByItsOwnersRelease()
+		{
+			this.safe.AcquireLock(BankRecLock, 401, 7, false, false);
+
+			this.safe.ReleaseLock(BankRecLock, 401, 7);
+
+			Assert.True(this.safe.AcquireLock(BankRecLock, 401, 8, false, false));
+		}
 	}
 }

@@ -10,8 +10,7 @@ namespace Infusion.CommonUtilities
 	{
 		public int Compare(DateTime x, DateTime y)
 		{
-			// y is compared to x, which puts later months first, not earlier ones.
-			return y.Month.CompareTo(x.Month);
+			return x.Month.CompareTo(y.Month);
 
 		}
 	}

@@ -238,20 +238,18 @@ namespace Infusion.BusinessUtilities.Locking
 					int strCount = typeName.Length - "Financial.BankRecAccountLock".Length;
 					string strItem = typeName.Substring("Financial.BankRecAccountLock".Length, strCount);
 
-					// With the plain prefix the suffix is empty, so nothing is released here.
-					if (!string.IsNullOrEmpty(strItem))
+					// With the plain prefix the suffix is empty, so no sub-lock is removed, and the
+					// entry is released only if it holds none.
+					if (entry != null && entry.UserID == userID)
 					{
-						if (entry != null && entry.UserID == userID)
+						if (entry.TypeNames.Contains(strItem))
 						{
-							if (entry.TypeNames.Contains(strItem))
-							{
-								entry.TypeNames.Remove(strItem);
-							}
-
-							// The shared entry is dropped only when its last sub-lock is gone.
-							if (entry != null && entry.UserID == userID && entry.TypeNames.Count == 0)
-								Safe.Remove(entry.SafeKey);
+							entry.TypeNames.Remove(strItem);
 						}
+
+						// The shared entry is dropped only when its last sub-lock is gone.
+						if (entry != null && entry.UserID == userID && entry.TypeNames.Count == 0)
+							Safe.Remove(entry.SafeKey);
 					}
 				}
 				else

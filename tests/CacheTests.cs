@@ -17,6 +17,7 @@ namespace Infusion.Tests
 
 			Assert.Same(licence, cache.GetDataObject("db1", "42"));
 			Assert.Null(cache.GetDataObject("db2", 42));
+			Assert.Null(cache.GetDataObject("db14", 2));
 			Assert.Null(cache.GetInt("db1", "42"));
 		}
 

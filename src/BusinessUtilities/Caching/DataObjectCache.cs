@@ -7,9 +7,9 @@ using Infusion.DataObjects;
 namespace Infusion.BusinessUtilities.Caching
 {
 	/// <summary>
-	/// Holds cached values in four separate maps, each keyed by the database name joined directly
-	/// to the caller's key, so entries for one database never clash with another's for the same
-	/// key.
+	/// Holds cached values in four separate maps, each keyed by the database name and the caller's
+	/// key with a NUL between them, so entries for one database never clash with another's, even
+	/// where one name and key run on into another's.
 	/// </summary>
 	public class DataObjectCache
 	{
@@ -90,7 +90,14 @@ namespace Infusion.BusinessUtilities.Caching
 			}
 		}		
 	
-	
+		/// <summary>
+		/// A database name holds no NUL, so the name and key can always be told apart: "db1" with
+		/// key "23" and "db12" with key "3" are different entries.
+		/// </summary>
+		private static string CacheKey(string databaseName, string key)
+		{
+			return databaseName + "\0" + key;
+		}
 
 		#endregion
 
@@ -102,9 +109,9 @@ namespace Infusion.BusinessUtilities.Caching
 		/// </summary>
 		public int? GetInt(string databaseName, string key)
 		{
-			if (this.IntItems.ContainsKey(databaseName + key))
+			if (this.IntItems.ContainsKey(CacheKey(databaseName, key)))
 			{
-				return this.IntItems[databaseName + key];
+				return this.IntItems[CacheKey(databaseName, key)];
 			}
 			else
 			{
@@ -114,9 +121,9 @@ namespace Infusion.BusinessUtilities.Caching
 		
 		public DateTime? GetDateTime(string databaseName, string key)
 		{
-			if (this.DateTimeItems.ContainsKey(databaseName + key))
+			if (this.DateTimeItems.ContainsKey(CacheKey(databaseName, key)))
 			{
-				return this.DateTimeItems[databaseName + key];
+				return this.DateTimeItems[CacheKey(databaseName, key)];
 			}
 			else
 			{
@@ -126,9 +133,9 @@ namespace Infusion.BusinessUtilities.Caching
 
 		public DOBase GetDataObject(string databaseName, string key)
 		{
-			if (this.DataObjects.ContainsKey(databaseName + key))
+			if (this.DataObjects.ContainsKey(CacheKey(databaseName, key)))
 			{
-				return this.DataObjects[databaseName + key];
+				return this.DataObjects[CacheKey(databaseName, key)];
 			}
 			else
 			{
@@ -146,9 +153,9 @@ namespace Infusion.BusinessUtilities.Caching
 
 		public List<DOBase> GetDataObjectList(string databaseName,string key)
 		{
-			if (this.DataObjectLists.ContainsKey(databaseName + key))
+			if (this.DataObjectLists.ContainsKey(CacheKey(databaseName, key)))
 			{
-				return this.DataObjectLists[databaseName + key];
+				return this.DataObjectLists[CacheKey(databaseName, key)];
 			}
 			else
 			{
@@ -162,19 +169,19 @@ namespace Infusion.BusinessUtilities.Caching
 		/// </summary>
 		public int SetInt(string databaseName, string key, int val)
 		{
-			this.IntItems[databaseName + key] = val;
+			this.IntItems[CacheKey(databaseName, key)] = val;
 			return val;
 		}
 
 		public DateTime SetDateTime(string databaseName, string key, DateTime val)
 		{
-			this.DateTimeItems[databaseName + key] = val;
+			this.DateTimeItems[CacheKey(databaseName, key)] = val;
 			return val;
 		}
 	
 		public DOBase SetDataObject(string databaseName, string key, DOBase dataObject)
 		{
-			this.DataObjects[databaseName + key] = dataObject;
+			this.DataObjects[CacheKey(databaseName, key)] = dataObject;
 			return dataObject;
 		}
 
@@ -185,13 +192,13 @@ namespace Infusion.BusinessUtilities.Caching
 
 		public List<DOBase> SetDataObjectList(string databaseName, string key, List<DOBase> dataObjectList)
 		{
-			this.DataObjectLists[databaseName + key] = dataObjectList;
+			this.DataObjectLists[CacheKey(databaseName, key)] = dataObjectList;
 			return dataObjectList;
 		}
 
 		public void InvalidateInt(string databaseName, string key)
 		{
-			this.IntItems.Remove(databaseName + key);
+			this.IntItems.Remove(CacheKey(databaseName, key));
 		}
 	
 		public void InvalidateInt()
@@ -201,7 +208,7 @@ namespace Infusion.BusinessUtilities.Caching
 
 		public void InvalidateDateTime(string databaseName, string key)
 		{
-			this.DateTimeItems.Remove(databaseName + key);
+			this.DateTimeItems.Remove(CacheKey(databaseName, key));
 		}		
 	
 		public void InvalidateDateTime()
@@ -211,7 +218,7 @@ namespace Infusion.BusinessUtilities.Caching
 	
 		public void InvalidateDataObject(string databaseName, string key)
 		{
-			this.DataObjects.Remove(databaseName + key);
+			this.DataObjects.Remove(CacheKey(databaseName, key));
 		}
 
 		public void InvalidateDataObject()
@@ -221,12 +228,12 @@ namespace Infusion.BusinessUtilities.Caching
 
 		public void InvalidateDataObjectList(string databaseName, string key)
 		{
-			this.DataObjectLists.Remove(databaseName + key);
+			this.DataObjectLists.Remove(CacheKey(databaseName, key));
 		}
 
 		/// <summary>
-		/// Matches on the key alone across all databases: "Cust" removes "db1Customer" and
-		/// "db2CustList" alike. The list is copied first because a dictionary cannot be changed
+		/// Matches on the key alone across all databases: "Cust" removes db1's "Customer" and
+		/// db2's "CustList" alike. The list is copied first because a dictionary cannot be changed
 		/// while it is being enumerated.
 		/// </summary>
 		public void InvalidateDataObjectListLikeKey(string databaseName, string key)

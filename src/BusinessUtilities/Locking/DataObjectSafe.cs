@@ -161,7 +161,7 @@ namespace Infusion.BusinessUtilities.Locking
 								RecordLockException ex = new RecordLockException("This record is currently locked.");
 								ex.TypeName = "Financial.BankRecAccountLock";
 								ex.Key = key;
-								ex.UserID = entry.UserID;
+								ex.UserID = userID;
 								ex.OwnerUserID = entry.UserID;
 								ex.OwnerSince = entry.CreatedDate;
 
@@ -192,7 +192,7 @@ namespace Infusion.BusinessUtilities.Locking
 								RecordLockException ex = new RecordLockException("This record is currently locked.");
 								ex.TypeName = typeName;
 								ex.Key = key;
-								ex.UserID = entry.UserID;
+								ex.UserID = userID;
 								ex.OwnerUserID = entry.UserID;
 								ex.OwnerSince = entry.CreatedDate;
 
@@ -271,13 +271,19 @@ namespace Infusion.BusinessUtilities.Locking
 		}
 
 		/// <summary>
-		/// Removes the lock whatever user holds it. The user id 0 serves only to build the key.
+		/// Removes the lock whatever user holds it. The user id 0 serves only to build the key. A
+		/// bank-rec name with a suffix removes the shared account lock, with all its sub-locks.
 		/// </summary>
 		public void ReleaseDataObject(string typeName, object key)
 		{
 			Monitor.Enter(Safe);
 			try
 			{
+				if (typeName.Contains("Financial.BankRecAccountLock"))
+				{
+					typeName = "Financial.BankRecAccountLock";
+				}
+
 				SafeEntry checkEntry = new SafeEntry(typeName, key, 0);
 				SafeEntry entry = Safe.ContainsKey(checkEntry.SafeKey) ? Safe[checkEntry.SafeKey] : null;
 
